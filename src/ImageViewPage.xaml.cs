@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BRAVELIO
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ImageViewPage : ContentPage
+    {
+        GalleryDetail galleryDetail;
+        public ImageViewPage(GalleryDetail galleryDetail)
+        {
+            InitializeComponent();
+
+            this.galleryDetail = galleryDetail;
+
+            // display the selected image from the gallery page
+            ImageView.Source = galleryDetail.ImagePath;
+        }
+
+        private async void OnSwipped(object sender, SwipedEventArgs e)
+        {
+            // swiping to get a specific image to the next index of the current image.
+
+            GalleryDetail validateItem;
+            switch (e.Direction)
+            {
+                //swipping left
+                case SwipeDirection.Left:
+
+                    // check if the current image is the last
+                    var last = await App.Database.IsLastImage(galleryDetail.ID);
+                    if (last)
+                    {
+                        break;
+                    }
+                    
+                    validateItem = await App.Database.GetGalleryNextAsync(galleryDetail.ID);
+                    galleryDetail = validateItem;
+
+                    if ((ImageView.Source) != null)
+                    {
+                        ImageView.Source = galleryDetail.ImagePath;
+                    }
+
+                    break;
+
+                //swipping right
+                case SwipeDirection.Right:
+
+                    // check if the current image is the first
+                    var first = await App.Database.IsFirstImage(galleryDetail.ID);
+                    if (first)
+                    {
+                        break;
+                    }
+
+                    validateItem = await App.Database.GetGalleryPerviousAsync(galleryDetail.ID);
+                    galleryDetail = validateItem;
+
+                    if ((ImageView.Source) != null)
+                    {
+                        ImageView.Source = galleryDetail.ImagePath;
+                    }
+
+                    break;
+            }
+        }
+
+        private async void OnShareButtonClicked(object sende, EventArgs e)
+        {
+            GalleryDetail validateItem = await App.Database.GetGalleryItemAsync(galleryDetail.ID);
+            if (validateItem != null)
+            {
+                galleryDetail = validateItem;
+                string fileName = Path.Combine(FileSystem.CacheDirectory, galleryDetail.ImagePath);
+
+                await Share.RequestAsync(new ShareFileRequest
+                {
+                    Title = "Bild",
+                    File = new ShareFile(fileName)
+                }); ;
+            }
+        }
+
+        private async void OnDeleteButtonClicked(object sender, EventArgs e)
+        {
+            var selectedOption = await DisplayAlert("Bild Löschen ", " Möchten Sie dieses Bild löschen? ", " Ja ", " Nein ");
+
+            if (selectedOption)
+            {
+                var isLast = await App.Database.IsLastImage(galleryDetail.ID);
+                var isFirst = await App.Database.IsFirstImage(galleryDetail.ID);
+
+                // if the image is not the last for first
+                if (!isLast || !isFirst)
+                {
+                    await App.Database.DeleteGalleryItemAsync(galleryDetail);
+                    var validate = await App.Database.GetGalleryNextAsync(galleryDetail.ID);
+                    galleryDetail = validate;
+                    ImageView.Source = galleryDetail.ImagePath;
+                }
+                // if the image is the last, navigate the user to the image list
+                else if (isLast || isFirst)
+                {
+                    await App.Database.DeleteGalleryItemAsync(galleryDetail);
+                    await Navigation.PopAsync(true);
+                }
+            }
+
+        }
+    }
+}

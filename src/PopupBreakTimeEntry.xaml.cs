@@ -1,0 +1,59 @@
+using System;
+
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms.Xaml;
+using Acr.UserDialogs;
+
+namespace BRAVELIO
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PopupBreakTimeEntry : PopupPage
+    {
+        EmployeeHistoryListDetail employeeDetail;
+        public PopupBreakTimeEntry(EmployeeHistoryListDetail employeeDetail)
+        {
+            InitializeComponent();
+            this.employeeDetail = employeeDetail;
+        }
+
+        public async void OnSaveButton(object sender, EventArgs e)
+        {
+           
+            var items = numberEntry.Text;
+
+            // Check if entry is empty or not
+            if (string.IsNullOrEmpty(items))
+            {
+                await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
+                return;
+            }
+
+            // Check if entered number has more than 3 digits
+            if (items.Length > 3)
+            {
+                await DisplayAlert("", "Nur 2 oder 3-stellige Zahl bitte", "Ok");
+                return;
+            }
+
+            int minutes;
+            if (!int.TryParse(items, out minutes))
+            {
+                await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
+                return;
+            }
+
+            var removeString = Format.Minute(minutes);
+            employeeDetail.BreakDuration = removeString;
+            await App.Database.SaveEmployeeHistoryItemsAsync(employeeDetail);
+            await PopupNavigation.Instance.PopAsync(true);
+            UserDialogs.Instance.Toast("Die Eingabe wurde erfolgreich gespeichert");
+
+        }
+
+        public void OnCancelButton(object sender, EventArgs e)
+        {
+            PopupNavigation.Instance.PopAsync(true);
+        }
+    }
+}
