@@ -129,17 +129,8 @@ namespace Xamarin.Forms.Platform.Android
                 }
             }
 
-            public void StartTimer(TimeSpan interval, Func<bool> callback)
-            {
-                Task.Run(async () =>
-                {
-                    do
-                        await Task.Delay(interval);
-                    while (callback());
-                });
-            }
-
             public Ticker CreateTicker() => throw new NotSupportedException();
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
             public string GetHash(string input) => throw new NotSupportedException();
             public string GetMD5Hash(string input) => throw new NotSupportedException();
             public Color GetNamedColor(string name) => throw new NotSupportedException();
