@@ -16,10 +16,13 @@ namespace BRAVELIO.Tests
         static readonly StringWriter output = new StringWriter();
         static readonly TextWriter console = TextWriter.Synchronized(output);
 
+        static readonly string folder = Directory.CreateTempSubdirectory("bravelio").FullName;
+
         static Ui()
         {
             // The documents folder, and so Items.db3, lies in a new folder for each run.
-            Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("bravelio").FullName);
+            Environment.SetEnvironmentVariable("HOME", folder);
+            Directory.CreateDirectory(Path.Combine(folder, "Documents"));
             Console.SetOut(console);
             FormsPlatform.Init();
         }
@@ -43,7 +46,7 @@ namespace BRAVELIO.Tests
 
         public static string Photo(params byte[] content)
         {
-            var file = Path.GetTempFileName();
+            var file = Path.Combine(folder, Guid.NewGuid() + ".jpg");
             File.WriteAllBytes(file, content);
             Environment.SetEnvironmentVariable("PHOTO_FILE", file);
             return file;

@@ -24,7 +24,7 @@ namespace Plugin.Media
         // The camera stores its picture under the options' Directory and Name, numbered when taken.
         public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
         {
-            var folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), options.Directory)).FullName;
+            var folder = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, Environment.SpecialFolderOption.Create), options.Directory)).FullName;
             var path = Path.Combine(folder, options.Name);
             for (var i = 1; File.Exists(path); i++)
                 path = Path.Combine(folder, Path.GetFileNameWithoutExtension(options.Name) + "_" + i + Path.GetExtension(options.Name));
