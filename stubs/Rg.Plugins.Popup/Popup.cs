@@ -46,7 +46,7 @@ namespace Rg.Plugins.Popup.Services
         public Task PopAsync(bool animate = true)
         {
             var page = popupStack[popupStack.Count - 1];
-            popupStack.Remove(page);
+            popupStack.RemoveAt(popupStack.Count - 1);
             FormsPlatform.Hide(page);
             return Task.CompletedTask;
         }

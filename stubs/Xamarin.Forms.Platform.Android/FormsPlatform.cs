@@ -42,16 +42,17 @@ namespace Xamarin.Forms.Platform.Android
             Refresh();
         }
 
-        // A popup is shown above the application's pages.
-        public static void Show(Page popup)
+        // Shows a page, as its renderer does: the application's pages as they come into view, and popups
+        // above them.
+        public static void Show(Page page)
         {
-            popup.IsPlatformEnabled = true;
-            ((IPageController)popup).SendAppearing();
+            page.IsPlatformEnabled = true;
+            ((IPageController)page).SendAppearing();
         }
 
-        public static void Hide(Page popup)
+        public static void Hide(Page page)
         {
-            ((IPageController)popup).SendDisappearing();
+            ((IPageController)page).SendDisappearing();
         }
 
         static void Refresh()
@@ -59,12 +60,9 @@ namespace Xamarin.Forms.Platform.Android
             var visible = new List<Page>();
             Collect(Application.Current?.MainPage, visible);
             foreach (var page in shown.Except(visible))
-                ((IPageController)page).SendDisappearing();
+                Hide(page);
             foreach (var page in visible.Except(shown))
-            {
-                page.IsPlatformEnabled = true;
-                ((IPageController)page).SendAppearing();
-            }
+                Show(page);
             shown = visible;
         }
 
