@@ -97,8 +97,9 @@ namespace BRAVELIO
                 // if the image is not the last for first
                 if (!isLast || !isFirst)
                 {
+                    // show the next image, or the previous one when the deleted image is the last
+                    var validate = isLast ? await App.Database.GetGalleryPerviousAsync(galleryDetail.ID) : await App.Database.GetGalleryNextAsync(galleryDetail.ID);
                     await App.Database.DeleteGalleryItemAsync(galleryDetail);
-                    var validate = await App.Database.GetGalleryNextAsync(galleryDetail.ID);
                     galleryDetail = validate;
                     ImageView.Source = galleryDetail.ImagePath;
                 }

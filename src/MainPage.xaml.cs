@@ -38,9 +38,9 @@ namespace BRAVELIO
 
                     Vibration.Vibrate(duration);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    throw ex;
+                    // Feature not supported on device
                 }
             }
         }
@@ -54,9 +54,9 @@ namespace BRAVELIO
 
                     Vibration.Vibrate(duration);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    throw ex;
+                    // Feature not supported on device
                 }
 
                 // Only changing the end time enables the button; changing just the start time

@@ -135,10 +135,9 @@ namespace BRAVELIO
                         Vibration.Vibrate(duration);
 
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         // Feature not supported on device
-                        throw ex;
                     }
 
                     await PopupNavigation.Instance.PushAsync(new PopupBreakTimeEntry(employeeDetail));
@@ -160,10 +159,9 @@ namespace BRAVELIO
                         Vibration.Vibrate(duration);
 
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         // Feature not supported on device
-                        throw ex;
                     }
 
 
@@ -186,10 +184,9 @@ namespace BRAVELIO
                         Vibration.Vibrate(duration);
 
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         // Feature not supported on device
-                        throw ex;
                     }
 
 

@@ -37,6 +37,13 @@ namespace BRAVELIO
                 return;
             }
 
+            int rooms;
+            if (!int.TryParse(items, out rooms))
+            {
+                await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
+                return;
+            }
+
             employeeDetail.CleanedRoom = items + " Zim.";
             await App.Database.SaveEmployeeHistoryItemsAsync(employeeDetail);
             await PopupNavigation.Instance.PopAsync(true);

@@ -93,10 +93,10 @@ namespace BRAVELIO.Tests
             Assert.Equal(3, Stored().Count);
             FormsPlatform.AlertAnswer = true;
             Ui.Activate(delete);
-            Ui.Until(() => Shown() != "b.jpg");
+            Ui.Until(() => Shown() == "c.jpg");
             Assert.Equal(new[] { "a.jpg", "c.jpg" }, Stored().Select(row => row.ImagePath));
             Ui.Activate(delete);
-            Ui.Until(() => Stored().Count == 1 && Shown() == Stored()[0].ImagePath);
+            Ui.Until(() => Stored().Count == 1 && Shown() == "a.jpg");
             Ui.Activate(delete);
             Ui.Until(() => navigation.CurrentPage is GalleryPage);
             Assert.Empty(Stored());

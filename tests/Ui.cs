@@ -36,6 +36,7 @@ namespace BRAVELIO.Tests
         {
             Environment.SetEnvironmentVariable("PHOTO_FILE", null);
             FormsPlatform.AlertAnswer = true;
+            Xamarin.Essentials.Vibration.Supported = true;
             lock (console) output.GetStringBuilder().Clear();
             var app = new App();
             FormsPlatform.LoadApplication(app);

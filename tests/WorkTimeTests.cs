@@ -80,6 +80,7 @@ namespace BRAVELIO.Tests
         public void StoresTheCleanedRoomsOfTheSavedRecord()
         {
             var page = Home();
+            Xamarin.Essentials.Vibration.Supported = false;
             Ui.SaveWorkTime(page, Eight, HalfPastFour);
 
             Ui.Tap(Ui.Icon(page, IconName.Check));
@@ -106,6 +107,7 @@ namespace BRAVELIO.Tests
             Assert.Equal(before, App.Database.GetGalleryItemsAsync().Result.Count);
 
             Ui.Photo(1, 2, 3);
+            Xamarin.Essentials.Vibration.Supported = false;
             Ui.Tap(Ui.Icon(page, IconName.Camera));
             var image = Ui.One<Image>(page);
             Ui.Until(() => image.Source != null);

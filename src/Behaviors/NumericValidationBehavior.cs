@@ -25,7 +25,7 @@ namespace BRAVELIO.Behaviors
             if (!string.IsNullOrWhiteSpace(args.NewTextValue))
             {
                 bool isValid = args.NewTextValue.ToCharArray().All(x => Char.IsDigit(x));
-                ((Entry)sender).Text = isValid ? args.NewTextValue : args.NewTextValue.Remove(args.NewTextValue.Length - 1);
+                ((Entry)sender).Text = isValid ? args.NewTextValue : args.OldTextValue;
             }
         }
     }

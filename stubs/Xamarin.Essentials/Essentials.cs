@@ -1,6 +1,7 @@
 // Device stand-in for the Xamarin.Essentials members that the app calls; the served package's
-// netstandard assembly throws for each of them. Vibrating does nothing, the cache is a folder under the
-// temp path, and the share sheet writes the request to the console.
+// netstandard assembly throws for each of them. Vibrating does nothing (and throws, as on a device
+// without a vibrator, when Supported is false), the cache is a folder under the temp path, and the share
+// sheet writes the request to the console.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -9,8 +10,12 @@ namespace Xamarin.Essentials
 {
     public static class Vibration
     {
+        public static bool Supported { get; set; } = true;
+
         public static void Vibrate(TimeSpan duration)
         {
+            if (!Supported)
+                throw new NotSupportedException("Vibration");
         }
     }
 
