@@ -28,7 +28,7 @@ namespace BRAVELIO
 
         public string CheckIcon => IconName.Check;
         public string CameraIcon => IconName.Camera;
-        public string DasboardIcon => IconName.Hourglass;
+        public string DashboardIcon => IconName.Hourglass;
 
         #endregion
 

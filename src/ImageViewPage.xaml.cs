@@ -20,14 +20,14 @@ namespace BRAVELIO
             ImageView.Source = galleryDetail.ImagePath;
         }
 
-        private async void OnSwipped(object sender, SwipedEventArgs e)
+        private async void OnSwiped(object sender, SwipedEventArgs e)
         {
             // swiping to get a specific image to the next index of the current image.
 
             GalleryDetail validateItem;
             switch (e.Direction)
             {
-                //swipping left
+                //swiping left
                 case SwipeDirection.Left:
 
                     // check if the current image is the last
@@ -47,7 +47,7 @@ namespace BRAVELIO
 
                     break;
 
-                //swipping right
+                //swiping right
                 case SwipeDirection.Right:
 
                     // check if the current image is the first
@@ -57,7 +57,7 @@ namespace BRAVELIO
                         break;
                     }
 
-                    validateItem = await App.Database.GetGalleryPerviousAsync(galleryDetail.ID);
+                    validateItem = await App.Database.GetGalleryPreviousAsync(galleryDetail.ID);
                     galleryDetail = validateItem;
 
                     if ((ImageView.Source) != null)
@@ -69,7 +69,7 @@ namespace BRAVELIO
             }
         }
 
-        private async void OnShareButtonClicked(object sende, EventArgs e)
+        private async void OnShareButtonClicked(object sender, EventArgs e)
         {
             GalleryDetail validateItem = await App.Database.GetGalleryItemAsync(galleryDetail.ID);
             if (validateItem != null)
@@ -98,7 +98,7 @@ namespace BRAVELIO
                 if (!isLast || !isFirst)
                 {
                     // show the next image, or the previous one when the deleted image is the last
-                    var validate = isLast ? await App.Database.GetGalleryPerviousAsync(galleryDetail.ID) : await App.Database.GetGalleryNextAsync(galleryDetail.ID);
+                    var validate = isLast ? await App.Database.GetGalleryPreviousAsync(galleryDetail.ID) : await App.Database.GetGalleryNextAsync(galleryDetail.ID);
                     await App.Database.DeleteGalleryItemAsync(galleryDetail);
                     galleryDetail = validate;
                     ImageView.Source = galleryDetail.ImagePath;

@@ -62,12 +62,12 @@ namespace BRAVELIO.DataBase
             return nextImage;
         }
 
-        public async Task<GalleryDetail> GetGalleryPerviousAsync(int imageId)
+        public async Task<GalleryDetail> GetGalleryPreviousAsync(int imageId)
         {
             var galleryItems = await database.Table<GalleryDetail>().ToListAsync();
             var imageIndex = galleryItems.FindIndex(i => i.ID == imageId);
-            var perviousImage = galleryItems[imageIndex -1];
-            return perviousImage;
+            var previousImage = galleryItems[imageIndex - 1];
+            return previousImage;
         }
 
 
