@@ -24,7 +24,6 @@ namespace BRAVELIO
         {
             // swiping to get a specific image to the next index of the current image.
 
-            GalleryDetail validateItem;
             switch (e.Direction)
             {
                 //swiping left
@@ -37,10 +36,9 @@ namespace BRAVELIO
                         break;
                     }
                     
-                    validateItem = await App.Database.GetGalleryNextAsync(galleryDetail.ID);
-                    galleryDetail = validateItem;
+                    galleryDetail = await App.Database.GetGalleryNextAsync(galleryDetail.ID);
 
-                    if ((ImageView.Source) != null)
+                    if (ImageView.Source != null)
                     {
                         ImageView.Source = galleryDetail.ImagePath;
                     }
@@ -57,10 +55,9 @@ namespace BRAVELIO
                         break;
                     }
 
-                    validateItem = await App.Database.GetGalleryPreviousAsync(galleryDetail.ID);
-                    galleryDetail = validateItem;
+                    galleryDetail = await App.Database.GetGalleryPreviousAsync(galleryDetail.ID);
 
-                    if ((ImageView.Source) != null)
+                    if (ImageView.Source != null)
                     {
                         ImageView.Source = galleryDetail.ImagePath;
                     }
@@ -71,17 +68,17 @@ namespace BRAVELIO
 
         private async void OnShareButtonClicked(object sender, EventArgs e)
         {
-            GalleryDetail validateItem = await App.Database.GetGalleryItemAsync(galleryDetail.ID);
-            if (validateItem != null)
+            GalleryDetail storedItem = await App.Database.GetGalleryItemAsync(galleryDetail.ID);
+            if (storedItem != null)
             {
-                galleryDetail = validateItem;
+                galleryDetail = storedItem;
                 string fileName = Path.Combine(FileSystem.CacheDirectory, galleryDetail.ImagePath);
 
                 await Share.RequestAsync(new ShareFileRequest
                 {
                     Title = "Bild",
                     File = new ShareFile(fileName)
-                }); ;
+                });
             }
         }
 
@@ -98,9 +95,9 @@ namespace BRAVELIO
                 if (!isLast || !isFirst)
                 {
                     // show the next image, or the previous one when the deleted image is the last
-                    var validate = isLast ? await App.Database.GetGalleryPreviousAsync(galleryDetail.ID) : await App.Database.GetGalleryNextAsync(galleryDetail.ID);
+                    var neighbour = isLast ? await App.Database.GetGalleryPreviousAsync(galleryDetail.ID) : await App.Database.GetGalleryNextAsync(galleryDetail.ID);
                     await App.Database.DeleteGalleryItemAsync(galleryDetail);
-                    galleryDetail = validate;
+                    galleryDetail = neighbour;
                     ImageView.Source = galleryDetail.ImagePath;
                 }
                 // if the image is the last, navigate the user to the image list

@@ -202,7 +202,7 @@ namespace BRAVELIO
                     else
                     {
                         // configure parameters
-                        var selectedOption = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
+                        var file = await CrossMedia.Current.TakePhotoAsync(new StoreCameraMediaOptions
                         {
                             Directory = "Image",
                             Name = "Image.jpg",
@@ -212,21 +212,21 @@ namespace BRAVELIO
                         });
 
                         // do nothing if the taking pic is cancelled
-                        if (selectedOption == null)
+                        if (file == null)
                             return;
 
 
                         galleryItem = new GalleryDetail
                         {
                             // image path
-                            ImagePath = selectedOption.Path,
+                            ImagePath = file.Path,
                             // image name
                             Name = "Kam. Bild",
                             // datetime of the taking picture
                             DateTime = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss"),
                             ChevronRightIcon = IconName.ChevronRight
                         };
-                        System.Console.WriteLine(selectedOption.Path);
+                        System.Console.WriteLine(file.Path);
 
                         // save images to list
                         await App.Database.SaveGalleryItemsAsync(galleryItem);
@@ -234,8 +234,8 @@ namespace BRAVELIO
                         // display the latest image taken of the preview in main page
                         Image = ImageSource.FromStream(() =>
                         {
-                            var stream = selectedOption.GetStream();
-                            selectedOption.Dispose();
+                            var stream = file.GetStream();
+                            file.Dispose();
                             return stream;
                         });
 

@@ -20,31 +20,30 @@ namespace BRAVELIO
         public async void OnSaveButton(object sender, EventArgs e)
         {
            
-            var items = numberEntry.Text;
+            var text = numberEntry.Text;
 
             // Check if entry is empty or not
-            if (string.IsNullOrEmpty(items))
+            if (string.IsNullOrEmpty(text))
             {
                 await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
                 return;
             }
 
             // Check if entered number has more than 3 digits
-            if (items.Length > 3)
+            if (text.Length > 3)
             {
                 await DisplayAlert("", "Nur 2 oder 3-stellige Zahl bitte", "Ok");
                 return;
             }
 
             int minutes;
-            if (!int.TryParse(items, out minutes))
+            if (!int.TryParse(text, out minutes))
             {
                 await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
                 return;
             }
 
-            var removeString = Format.Minute(minutes);
-            employeeDetail.BreakDuration = removeString;
+            employeeDetail.BreakDuration = Format.Minute(minutes);
             await App.Database.SaveEmployeeHistoryItemsAsync(employeeDetail);
             await PopupNavigation.Instance.PopAsync(true);
             UserDialogs.Instance.Toast("Die Eingabe wurde erfolgreich gespeichert");

@@ -21,30 +21,30 @@ namespace BRAVELIO
 
         public async void OnSaveButton(object sender, EventArgs e)
         {
-            var items = numberEntry.Text;
+            var text = numberEntry.Text;
 
             // Check if entry is empty or not
-            if(string.IsNullOrEmpty(items))
+            if(string.IsNullOrEmpty(text))
             {
                 await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
                 return;
             }
 
             // Check if entered number has more than 2 digits
-            if(items.Length > 2)
+            if(text.Length > 2)
             {
                 await DisplayAlert("", "Nur 1 oder 2-stellige Zahl bitte", "Ok");
                 return;
             }
 
             int rooms;
-            if (!int.TryParse(items, out rooms))
+            if (!int.TryParse(text, out rooms))
             {
                 await DisplayAlert("", "Bitte geben Sie eine Zahl", "Ok");
                 return;
             }
 
-            employeeDetail.CleanedRoom = items + " Zim.";
+            employeeDetail.CleanedRoom = text + " Zim.";
             await App.Database.SaveEmployeeHistoryItemsAsync(employeeDetail);
             await PopupNavigation.Instance.PopAsync(true);
             UserDialogs.Instance.Toast("Die Eingabe wurde erfolgreich gespeichert");

@@ -27,15 +27,15 @@ namespace BRAVELIO.DataBase
             return database.Table<EmployeeHistoryListDetail>().Where(i => i.ID == id).FirstOrDefaultAsync();
         }
 
-        public Task<int> SaveEmployeeHistoryItemsAsync(EmployeeHistoryListDetail items)
+        public Task<int> SaveEmployeeHistoryItemsAsync(EmployeeHistoryListDetail item)
         {
-            if (items.ID != 0)
+            if (item.ID != 0)
             {
-                return database.UpdateAsync(items);
+                return database.UpdateAsync(item);
             }
             else
             {
-                return database.InsertAsync(items);
+                return database.InsertAsync(item);
             }
         }
 
@@ -85,15 +85,15 @@ namespace BRAVELIO.DataBase
             return firstImage.ID == imageId;
         }
 
-        public Task<int> SaveGalleryItemsAsync(GalleryDetail items)
+        public Task<int> SaveGalleryItemsAsync(GalleryDetail item)
         {
-            if (items.ID != 0)
+            if (item.ID != 0)
             {
-                return database.UpdateAsync(items);
+                return database.UpdateAsync(item);
             }
             else
             {
-                return database.InsertAsync(items);
+                return database.InsertAsync(item);
             }
         }
 
